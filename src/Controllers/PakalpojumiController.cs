@@ -1,0 +1,119 @@
+using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Mvc;
+using Microsoft.EntityFrameworkCore;
+
+using orthodox.Dto;
+using orthodox.MaDbContext;
+using orthodox.Mapping;
+
+using System.Xml.Serialization;
+
+namespace orthodox.Controllers
+{
+    [Route("api/[controller]")]
+    [ApiController]
+    public partial class PakalpojumiController : ControllerBase
+
+    {
+        [HttpGet]
+
+        public async Task<ActionResult<List<PakalpojumiDto>>> GetPakalpojumi()
+        {
+            var pakDTO = await _SDbContext.Pakalpojumi.Select(pak => new PakalpojumiDto
+            {
+
+                Pakalpojums= pak.Pakalpojums,
+
+            })
+                          .ToListAsync();
+            return pakDTO;
+        }
+
+
+        [HttpGet("{id}")]
+
+        public async Task<ActionResult<PakalpojumiDto>> GetPakalpojumi(int id)
+        {
+            if (_SDbContext.Pakalpojumi == null)
+            {
+                return NotFound();
+            }
+
+            var pakalpojumi = await _SDbContext.Pakalpojumi.FirstOrDefaultAsync(pak => pak.Id == id);
+            if (pakalpojumi == null)
+            {
+                return NotFound();
+            }
+            var pakDto = new PakalpojumiDto
+            {
+                Pakalpojums = pakalpojumi.Pakalpojums
+            };
+            return pakDto;
+        }
+
+        [HttpPost]
+
+        public async Task<ActionResult<PakalpojumiDto>> CreatePakalpojumi(PakalpojumiDto pakalpojumiDto )
+        {
+            return CreatedAtAction(nameof(CreatePakalpojumi), pakalpojumiDto);
+        }
+
+        [HttpPut("{id}")]
+        public async Task<IActionResult> PutPakalpojumiExists(int id, [FromBody] PakalpojumiDto pakalpojumiExistsDTO)
+        {
+
+            if (id != pakalpojumiExistsDTO.id)
+            {
+                return BadRequest();
+            }
+
+            var pakalpojumi = await _SDbContext.Pakalpojumi.FindAsync(id);
+
+            if (pakalpojumi == null)
+            {
+                return NotFound();
+            }
+
+            pakalpojumi.Pakalpojums = pakalpojumiExistsDTO.Pakalpojums;
+
+            _SDbContext.Entry(pakalpojumi).State = EntityState.Modified;
+
+            try
+            {
+                await _SDbContext.SaveChangesAsync();
+
+            }
+
+            catch (DbUpdateConcurrencyException)
+            {
+                if (!await PakalpojumiExists(id))
+                {
+                    return NotFound();
+                }
+
+                else
+                {
+                    return NoContent();
+                }
+            }
+
+            return NoContent();
+        }
+
+        [HttpDelete("{id}")]
+
+        public async Task<IActionResult> DeletePakalpojumi(int id)
+        {
+            var pakalpojumi = await _SDbContext.Pakalpojumi.FindAsync(id);
+            if (pakalpojumi == null)
+            {
+                return NotFound();
+            }
+
+            _SDbContext.Pakalpojumi.Remove(pakalpojumi);
+            await _SDbContext.SaveChangesAsync();
+
+            return NoContent();
+        }
+    }
+}

@@ -1,0 +1,17 @@
+namespace orthodox.Dto;
+
+public partial class KlientaInformacijaDto
+{
+    /// <summary>
+    /// Carries the key columns of a payment entry without any navigation objects.
+    /// </summary>
+    public int Id { get; set; }
+
+    public int? IdTransactionDate { get; set; }
+
+    public int? IdDt { get; set; }
+
+    public int? IdPerson { get; set; }
+
+    public string? Payment { get; set; }
+}

@@ -1,0 +1,15 @@
+namespace orthodox.Dto;
+
+public partial class PersonInformationDto
+{
+    /// <summary>
+    /// Same fields as PersonInformation, without the collection of payment entries.
+    /// </summary>
+    public int Id { get; set; }
+
+    public string Name { get; set; } = null!;
+
+    public string Phone { get; set; } = null!;
+
+    public string Email { get; set; } = null!;
+}

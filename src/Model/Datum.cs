@@ -1,0 +1,21 @@
+using System;
+using System.Collections.Generic;
+
+namespace orthodox.Model;
+
+public partial class Datum
+{
+    /// <summary>
+    /// Referenced from payment entries through ID_TRANSACTION_DATE.
+    /// </summary>
+    public int Id { get; set; }
+
+    public DateTime? PaymentDate { get; set; }
+
+    public string? PaymentType { get; set; }
+
+    /// <summary>
+    /// The payment entries whose IdTransactionDate points to this row.
+    /// </summary>
+    public virtual ICollection<KlientaInformacija> KlientaInformacijas { get; } = new List<KlientaInformacija>();
+}

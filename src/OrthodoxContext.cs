@@ -1,0 +1,138 @@
+using System;
+using Microsoft.EntityFrameworkCore;
+using orthodox.Model;
+
+namespace orthodox;
+
+public partial class OrthodoxContext : DbContext
+{
+    /// <summary>
+    /// DbContext assigns every DbSet property when it is constructed, so the null! initialisers
+    /// only satisfy the nullable checks.
+    /// </summary>
+    public DbSet<Datum> Datums { get; set; } = null!;
+
+    public DbSet<KlientaInformacija> KlientaInformacijas { get; set; } = null!;
+
+    public DbSet<Pakalpojumi> Pakalpojumis { get; set; } = null!;
+
+    public DbSet<PersonInformation> PersonInformations { get; set; } = null!;
+
+    public DbSet<User> users { get; set; } = null!;
+
+    /// <summary>
+    /// Every table and column name is spelled out so the entities map onto the existing upper-case
+    /// schema rather than onto EF Core's default names.
+    /// </summary>
+    protected override void OnModelCreating(ModelBuilder modelBuilder)
+    {
+        modelBuilder.Entity<Datum>(entity =>
+        {
+            entity.ToTable("DATUMS");
+
+            entity.Property(e => e.Id).HasColumnName("ID");
+            entity.Property(e => e.PaymentDate)
+                .HasColumnType("datetime")
+                .HasColumnName("PAYMENT_DATE");
+            entity.Property(e => e.PaymentType).HasColumnName("PAYMENT_TYPE");
+        });
+
+        modelBuilder.Entity<KlientaInformacija>(entity =>
+        {
+            entity.ToTable("KLIENTA_INFORMACIJA");
+
+            entity.Property(e => e.Id).HasColumnName("ID");
+            entity.Property(e => e.IdDt).HasColumnName("ID_DT");
+            entity.Property(e => e.IdPerson).HasColumnName("ID_PERSON");
+            entity.Property(e => e.IdTransactionDate).HasColumnName("ID_TRANSACTION_DATE");
+            // Scale 0 means the PAYMENT column keeps no digits after the decimal point.
+            entity.Property(e => e.Payment)
+                .HasColumnType("decimal(18, 0)")
+                .HasColumnName("PAYMENT");
+
+            // The three foreign keys are nullable ints, so each relationship is optional and an
+            // entry may lack a donation type, a person or a date.
+            entity.HasOne(d => d.IdDtNavigation)
+                .WithMany(p => p.KlientaInformacijas)
+                .HasForeignKey(d => d.IdDt)
+                .HasConstraintName("FK_KLIENTA_I_REFERENCE_PAKALPOJ");
+
+            entity.HasOne(d => d.IdPersonNavigation)
+                .WithMany(p => p.KlientaInformacijas)
+                .HasForeignKey(d => d.IdPerson)
+                .HasConstraintName("FK_KLIENTA_I_REFERENCE_PERSON_I");
+
+            entity.HasOne(d => d.IdTransactionDateNavigation)
+                .WithMany(p => p.KlientaInformacijas)
+                .HasForeignKey(d => d.IdTransactionDate)
+                .HasConstraintName("FK_KLIENTA_I_REFERENCE_DATUMS");
+        });
+
+        modelBuilder.Entity<Pakalpojumi>(entity =>
+        {
+            entity.ToTable("PAKALPOJUMI");
+
+            entity.Property(e => e.Id).HasColumnName("ID");
+            entity.Property(e => e.DonationType).HasColumnName("DONATION_TYPE");
+            entity.Property(e => e.Username).HasColumnName("USERNAME");
+        });
+
+        modelBuilder.Entity<PersonInformation>(entity =>
+        {
+            entity.ToTable("PERSON_INFORMATION");
+
+            entity.Property(e => e.Id).HasColumnName("ID");
+            entity.Property(e => e.Email).HasColumnName("EMAIL");
+            entity.Property(e => e.Name).HasColumnName("NAME");
+            entity.Property(e => e.Phone).HasColumnName("PHONE");
+        });
+
+        // HasData rows are matched by their explicit Id, so every seeded row needs one. Changing a
+        // value here produces an update in the next migration.
+        modelBuilder.Entity<User>().HasData(
+            new User { Id = 1, Login = "admin1", Password = "password1"},
+            new User { Id = 2, Login = "admin2", Password = "password2"},
+            new User { Id = 3, Login = "admin3", Password = "password3" },
+            new User { Id = 4, Login = "admin4", Password = "password4" },
+            new User { Id = 5, Login = "admin5", Password = "password5" },
+            new User { Id = 6, Login = "admin6", Password = "password6" }
+            );
+        // Payment entries refer to these Ids through ID_DT, so renumbering them breaks existing
+        // references.
+        modelBuilder.Entity<Pakalpojumi>().HasData(
+            new Pakalpojumi { Id = 1, DonationType = "Alivas nauda", Username = "0"},
+            new Pakalpojumi { Id = 2, DonationType = "Atbalsta nauda", Username = "0"},
+            new Pakalpojumi { Id = 3, DonationType = "Altara nauda", Username = "0"},
+            new Pakalpojumi { Id = 4, DonationType = "Kristiba nauda", Username = "0"},
+            new Pakalpojumi { Id = 5, DonationType = "Gada nauda", Username = "0"},
+            new Pakalpojumi { Id = 6, DonationType = "Kažocis", Username = "0"},
+            new Pakalpojumi { Id = 7, DonationType = "02", Username = "0"},
+            new Pakalpojumi { Id = 8, DonationType = "03", Username = "0"},
+            new Pakalpojumi { Id = 9, DonationType = "Draudims", Username = "0"}
+            );
+
+        modelBuilder.Entity<Datum>().HasData(
+            new Datum { Id = 1, PaymentDate = DateTime.Now, PaymentType = "WEB"},
+            new Datum { Id = 2, PaymentDate = DateTime.Now, PaymentType = "WEB"},
+            new Datum { Id = 3, PaymentDate = DateTime.Now, PaymentType = "WEB"},
+            new Datum { Id = 4, PaymentDate = DateTime.Now, PaymentType = "WEB"},
+            new Datum { Id = 5, PaymentDate = DateTime.Now, PaymentType = "WEB"},
+            new Datum { Id = 6, PaymentDate = DateTime.Now, PaymentType = "WEB"},
+            new Datum { Id = 7, PaymentDate = DateTime.Now, PaymentType = "WEB"},
+            new Datum { Id = 8, PaymentDate = DateTime.Now, PaymentType = "WEB"},
+            new Datum { Id = 9, PaymentDate = DateTime.Now, PaymentType = "WEB"},
+            new Datum { Id = 10, PaymentDate = DateTime.Now, PaymentType = "WEB"},
+            new Datum { Id = 11, PaymentDate = DateTime.Now, PaymentType = "WEB"},
+            new Datum { Id = 12, PaymentDate = DateTime.Now, PaymentType = "WEB" },
+            new Datum { Id = 13, PaymentDate = DateTime.Now, PaymentType = "WEB" },
+            new Datum { Id = 14, PaymentDate = DateTime.Now, PaymentType = "WEB" },
+            new Datum { Id = 15, PaymentDate = DateTime.Now, PaymentType = "WEB" },
+            new Datum { Id = 16, PaymentDate = DateTime.Now, PaymentType = "WEB" }
+            );
+        // Lets another part of this partial class add model configuration after the mappings
+        // above.
+        OnModelCreatingPartial(modelBuilder);
+        
+    }
+    partial void OnModelCreatingPartial(ModelBuilder modelBuilder);
+}
