@@ -2,21 +2,26 @@ using System;
 using Microsoft.EntityFrameworkCore;
 using orthodox.Model;
 
-namespace orthodox;
+namespace orthodox.MaDbContext;
 
 public partial class OrthodoxContext : DbContext
 {
+    public OrthodoxContext(DbContextOptions<OrthodoxContext> options)
+        : base(options)
+    {
+    }
+
     /// <summary>
     /// DbContext assigns every DbSet property when it is constructed, so the null! initialisers
     /// only satisfy the nullable checks.
     /// </summary>
-    public DbSet<Datum> Datums { get; set; } = null!;
+    public DbSet<Datum> Data { get; set; } = null!;
 
-    public DbSet<KlientaInformacija> KlientaInformacijas { get; set; } = null!;
+    public DbSet<KlientaInformacija> KlientaInformacija { get; set; } = null!;
 
-    public DbSet<Pakalpojumi> Pakalpojumis { get; set; } = null!;
+    public DbSet<Pakalpojumi> Pakalpojumi { get; set; } = null!;
 
-    public DbSet<PersonInformation> PersonInformations { get; set; } = null!;
+    public DbSet<PersonInformation> PersonInformation { get; set; } = null!;
 
     public DbSet<User> users { get; set; } = null!;
 
@@ -35,6 +40,10 @@ public partial class OrthodoxContext : DbContext
                 .HasColumnType("datetime")
                 .HasColumnName("PAYMENT_DATE");
             entity.Property(e => e.PaymentType).HasColumnName("PAYMENT_TYPE");
+
+            entity.HasOne(d => d.klientaInformacija).WithMany().HasForeignKey("ID_KLIENTA_INFORMACIJA");
+            entity.HasOne(d => d.personInformacija).WithMany().HasForeignKey("ID_PERSON");
+            entity.HasOne(d => d.pakalpojumi).WithMany().HasForeignKey("ID_DT");
         });
 
         modelBuilder.Entity<KlientaInformacija>(entity =>
@@ -49,6 +58,10 @@ public partial class OrthodoxContext : DbContext
             entity.Property(e => e.Payment)
                 .HasColumnType("decimal(18, 0)")
                 .HasColumnName("PAYMENT");
+            entity.Property(e => e.Vards).HasColumnName("VARDS");
+            entity.Property(e => e.Uzvards).HasColumnName("UZVARDS");
+            entity.Property(e => e.telNr).HasColumnName("TEL_NR");
+            entity.Property(e => e.VardsSvetaine).HasColumnName("VARDS_SVETAINE");
 
             // The three foreign keys are nullable ints, so each relationship is optional and an
             // entry may lack a donation type, a person or a date.
@@ -85,6 +98,10 @@ public partial class OrthodoxContext : DbContext
             entity.Property(e => e.Email).HasColumnName("EMAIL");
             entity.Property(e => e.Name).HasColumnName("NAME");
             entity.Property(e => e.Phone).HasColumnName("PHONE");
+            entity.Property(e => e.pastavigaDzivesvietaVirkne).HasColumnName("PASTAVIGA_DZIVESVIETA_VIRKNE");
+            entity.Property(e => e.PersonasKods).HasColumnName("PERSONAS_KODS");
+            entity.Property(e => e.deklaretaDzīvesVieta).HasColumnName("DEKLARETA_DZIVES_VIETA");
+            entity.Property(e => e.KlientaPars_un_Datums).HasColumnName("KLIENTA_PARAKSTS_UN_DATUMS");
         });
 
         // HasData rows are matched by their explicit Id, so every seeded row needs one. Changing a

@@ -16,6 +16,13 @@ namespace orthodox.Controllers
     [ApiController]
     public partial class DataController : ControllerBase
     {
+        private readonly OrthodoxContext _SDbContext;
+
+        public DataController(OrthodoxContext sDbContext)
+        {
+            _SDbContext = sDbContext;
+        }
+
         [HttpGet]
 
         public async Task<ActionResult<List<DataDto>>> GetDatums()
@@ -25,11 +32,11 @@ namespace orthodox.Controllers
                 .Include(x=>x.pakalpojumi)
                 .Select(datum => new DataDto
             {
-                id = datum.id,
-                Datum = datum.Date,
+                id = datum.Id,
+                PaymentDate = datum.PaymentDate,
                 klientaInformacijaDto = new KlientaInformacijaDto
                     {
-                        id = datum.klientaInformacija.id,
+                        id = datum.klientaInformacija.Id,
                         vards = datum.klientaInformacija.Vards,
                         uzvards = datum.klientaInformacija.Uzvards,
                         telNr = datum.klientaInformacija.telNr,
@@ -39,12 +46,12 @@ namespace orthodox.Controllers
                 pakalpojumiDto = new PakalpojumiDto
                     {
                         id = datum.pakalpojumi.Id,
-                        Pakalpojums = datum.pakalpojumi.Pakalpojums
+                        DonationType = datum.pakalpojumi.DonationType
                     },
                 personInformationDto= new PersonInformationDto
                     {
                         id = datum.personInformacija.Id,
-                        PrieksvardsUzvards = datum.personInformacija.PrieksvardsUzvards,
+                        Name = datum.personInformacija.Name,
                         pastavigaDzivesvietaVirkne = datum.personInformacija.pastavigaDzivesvietaVirkne,
                         PersonasKods = datum.personInformacija.PersonasKods,
                         deklaretaDzīvesVieta = datum.personInformacija.deklaretaDzīvesVieta,
@@ -65,7 +72,7 @@ namespace orthodox.Controllers
             }
 
             var dataDto = await _SDbContext.Data
-                .FirstOrDefaultAsync(einfo => einfo.id == id);
+                .FirstOrDefaultAsync(einfo => einfo.Id == id);
 
             if (dataDto == null)
             {
@@ -73,8 +80,8 @@ namespace orthodox.Controllers
             }
             var datumDTO = new DataDto
             {
-                id = dataDto.id,
-                Datum = dataDto.Date,
+                id = dataDto.Id,
+                PaymentDate = dataDto.PaymentDate,
                 klientaInformacijaDto = new KlientaInformacijaDto
                 {
                     vards = dataDto.klientaInformacija.Vards,
@@ -90,7 +97,7 @@ namespace orthodox.Controllers
                 personInformationDto = new PersonInformationDto
                 {
                     id = dataDto.personInformacija.Id,
-                    PrieksvardsUzvards = dataDto.personInformacija.PrieksvardsUzvards,
+                    Name = dataDto.personInformacija.Name,
                     pastavigaDzivesvietaVirkne = dataDto.personInformacija.pastavigaDzivesvietaVirkne,
                     PersonasKods = dataDto.personInformacija.PersonasKods,
                     deklaretaDzīvesVieta = dataDto.personInformacija.deklaretaDzīvesVieta,
@@ -121,7 +128,7 @@ namespace orthodox.Controllers
             }
 
             var data = await _SDbContext.Data.FirstOrDefaultAsync
-                                                ((datums) => datums.id == id);
+                                                ((datums) => datums.Id == id);
 
             if (data == null) 
             {
@@ -166,6 +173,11 @@ namespace orthodox.Controllers
             await _SDbContext.SaveChangesAsync();
 
             return NoContent();
+        }
+
+        private async Task<bool> DataExists(int id)
+        {
+            return await _SDbContext.Data.AnyAsync(e => e.Id == id);
         }
     }
 }

@@ -15,6 +15,13 @@ namespace orthodox.Controllers
     [ApiController]
     public partial class KlientaInformacijasController : ControllerBase
     {
+        private readonly OrthodoxContext _SDbContext;
+
+        public KlientaInformacijasController(OrthodoxContext sDbContext)
+        {
+            _SDbContext = sDbContext;
+        }
+
         [HttpGet]
 
         public async Task<ActionResult<List<KlientaInformacijaDto>>> GetKInfo() 
@@ -41,7 +48,7 @@ namespace orthodox.Controllers
                 return NotFound();
             }
 
-            var KInfo = await _SDbContext.KlientaInformacija.FirstOrDefaultAsync(einfo => einfo.id == id);
+            var KInfo = await _SDbContext.KlientaInformacija.FirstOrDefaultAsync(einfo => einfo.Id == id);
             if (KInfo == null)
             {
                 return NotFound();
@@ -134,6 +141,11 @@ namespace orthodox.Controllers
             var result = LTInformacijasLibrary.LibraryClass.INformacija(input.Information);
 
             return Ok(new { Result = result });
+        }
+
+        private async Task<bool> KInfoExists(int id)
+        {
+            return await _SDbContext.KlientaInformacija.AnyAsync(e => e.Id == id);
         }
     }
 }

@@ -15,6 +15,13 @@ namespace orthodox.Controllers
     public partial class PakalpojumiController : ControllerBase
 
     {
+        private readonly OrthodoxContext _SDbContext;
+
+        public PakalpojumiController(OrthodoxContext sDbContext)
+        {
+            _SDbContext = sDbContext;
+        }
+
         [HttpGet]
 
         public async Task<ActionResult<List<PakalpojumiDto>>> GetPakalpojumi()
@@ -22,7 +29,7 @@ namespace orthodox.Controllers
             var pakDTO = await _SDbContext.Pakalpojumi.Select(pak => new PakalpojumiDto
             {
 
-                Pakalpojums= pak.Pakalpojums,
+                DonationType= pak.DonationType,
 
             })
                           .ToListAsync();
@@ -46,7 +53,7 @@ namespace orthodox.Controllers
             }
             var pakDto = new PakalpojumiDto
             {
-                Pakalpojums = pakalpojumi.Pakalpojums
+                DonationType = pakalpojumi.DonationType
             };
             return pakDto;
         }
@@ -74,7 +81,7 @@ namespace orthodox.Controllers
                 return NotFound();
             }
 
-            pakalpojumi.Pakalpojums = pakalpojumiExistsDTO.Pakalpojums;
+            pakalpojumi.DonationType = pakalpojumiExistsDTO.DonationType;
 
             _SDbContext.Entry(pakalpojumi).State = EntityState.Modified;
 
@@ -114,6 +121,11 @@ namespace orthodox.Controllers
             await _SDbContext.SaveChangesAsync();
 
             return NoContent();
+        }
+
+        private async Task<bool> PakalpojumiExists(int id)
+        {
+            return await _SDbContext.Pakalpojumi.AnyAsync(e => e.Id == id);
         }
     }
 }

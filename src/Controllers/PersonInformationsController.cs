@@ -14,13 +14,20 @@ namespace orthodox.Controllers
     [ApiController]
     public partial class PersonInformationsController : ControllerBase
     {
+        private readonly OrthodoxContext _SDbContext;
+
+        public PersonInformationsController(OrthodoxContext sDbContext)
+        {
+            _SDbContext = sDbContext;
+        }
+
         [HttpGet]
 
         public async Task<ActionResult<List<PersonInformationDto>>> GetPersonInfo()
         {
             var pInfoDTO = await _SDbContext.PersonInformation.Select(pInfo => new PersonInformationDto
             {
-                PrieksvardsUzvards = pInfo.PrieksvardsUzvards,
+                Name = pInfo.Name,
                 pastavigaDzivesvietaVirkne = pInfo.pastavigaDzivesvietaVirkne,
                 PersonasKods = pInfo.PersonasKods,
                 deklaretaDzīvesVieta= pInfo.deklaretaDzīvesVieta,
@@ -48,7 +55,7 @@ namespace orthodox.Controllers
             }
             var pInfoDto = new PersonInformationDto
             {
-                PrieksvardsUzvards = pInfo.PrieksvardsUzvards,
+                Name = pInfo.Name,
                 pastavigaDzivesvietaVirkne = pInfo.pastavigaDzivesvietaVirkne,
                 PersonasKods = pInfo.PersonasKods,
                 deklaretaDzīvesVieta = pInfo.deklaretaDzīvesVieta,
@@ -81,7 +88,7 @@ namespace orthodox.Controllers
                 return NotFound();
             }
 
-            pinfo.PrieksvardsUzvards = PInfoExistsDTO.PrieksvardsUzvards;
+            pinfo.Name = PInfoExistsDTO.Name;
             pinfo.pastavigaDzivesvietaVirkne = PInfoExistsDTO.pastavigaDzivesvietaVirkne;
             pinfo.PersonasKods = PInfoExistsDTO.PersonasKods;
             pinfo.deklaretaDzīvesVieta = PInfoExistsDTO.deklaretaDzīvesVieta;
@@ -125,6 +132,11 @@ namespace orthodox.Controllers
             await _SDbContext.SaveChangesAsync();
 
             return NoContent();
+        }
+
+        private async Task<bool> PInfoExists(int id)
+        {
+            return await _SDbContext.PersonInformation.AnyAsync(e => e.Id == id);
         }
     }
 }

@@ -5,7 +5,7 @@ public partial class PakalpojumiDto
     /// <summary>
     /// Same fields as Pakalpojumi, without the collection of payment entries.
     /// </summary>
-    public int Id { get; set; }
+    public int id { get; set; }
 
     public string? DonationType { get; set; }
 

@@ -1,4 +1,5 @@
 using System;
+using orthodox.Dto;
 
 namespace orthodox.Mapping;
 
@@ -7,9 +8,15 @@ public partial class DataDto
     /// <summary>
     /// Same fields as Datum, without the collection of payment entries.
     /// </summary>
-    public int Id { get; set; }
+    public int id { get; set; }
 
     public DateTime? PaymentDate { get; set; }
 
     public string? PaymentType { get; set; }
+
+    public KlientaInformacijaDto? klientaInformacijaDto { get; set; }
+
+    public PakalpojumiDto? pakalpojumiDto { get; set; }
+
+    public PersonInformationDto? personInformationDto { get; set; }
 }

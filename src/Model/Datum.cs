@@ -14,6 +14,12 @@ public partial class Datum
 
     public string? PaymentType { get; set; }
 
+    public virtual KlientaInformacija? klientaInformacija { get; set; }
+
+    public virtual PersonInformation? personInformacija { get; set; }
+
+    public virtual Pakalpojumi? pakalpojumi { get; set; }
+
     /// <summary>
     /// The payment entries whose IdTransactionDate points to this row.
     /// </summary>

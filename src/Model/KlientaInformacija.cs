@@ -18,6 +18,14 @@ public partial class KlientaInformacija
     /// </summary>
     public string? Payment { get; set; }
 
+    public string? Vards { get; set; }
+
+    public string? Uzvards { get; set; }
+
+    public string? telNr { get; set; }
+
+    public string? VardsSvetaine { get; set; }
+
     public virtual Pakalpojumi? IdDtNavigation { get; set; }
 
     public virtual PersonInformation? IdPersonNavigation { get; set; }

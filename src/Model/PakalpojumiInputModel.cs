@@ -10,5 +10,6 @@ namespace orthodox.Model
         public string Name { get; set; }
         public string Email { get; set; }
         public string Phone { get; set; }
+        public string Information { get; set; }
     }
 }

@@ -15,6 +15,14 @@ public partial class PersonInformation
 
     public string Email { get; set; } = null!;
 
+    public string? pastavigaDzivesvietaVirkne { get; set; }
+
+    public string? PersonasKods { get; set; }
+
+    public string? deklaretaDzīvesVieta { get; set; }
+
+    public string? KlientaPars_un_Datums { get; set; }
+
     /// <summary>
     /// The payment entries whose IdPerson points to this person.
     /// </summary>
