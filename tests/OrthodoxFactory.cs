@@ -21,3 +21,16 @@ public class OrthodoxFactory : WebApplicationFactory<Program>
         File.Delete(_database);
     }
 }
+
+/// <summary>
+/// A test class of this kind calls the program over HTTP through one factory that its tests share.
+/// </summary>
+public abstract class EndpointTests : IClassFixture<OrthodoxFactory>
+{
+    protected readonly HttpClient _client;
+
+    protected EndpointTests(OrthodoxFactory factory)
+    {
+        _client = factory.CreateClient();
+    }
+}

@@ -34,7 +34,7 @@ namespace orthodox.Controllers
             {
                 id = datum.Id,
                 PaymentDate = datum.PaymentDate,
-                klientaInformacijaDto = new KlientaInformacijaDto
+                klientaInformacijaDto = datum.klientaInformacija == null ? null : new KlientaInformacijaDto
                     {
                         id = datum.klientaInformacija.Id,
                         vards = datum.klientaInformacija.Vards,
@@ -43,12 +43,12 @@ namespace orthodox.Controllers
                         vardsSvetaine = datum.klientaInformacija.VardsSvetaine 
                     
                 },
-                pakalpojumiDto = new PakalpojumiDto
+                pakalpojumiDto = datum.pakalpojumi == null ? null : new PakalpojumiDto
                     {
                         id = datum.pakalpojumi.Id,
                         DonationType = datum.pakalpojumi.DonationType
                     },
-                personInformationDto= new PersonInformationDto
+                personInformationDto= datum.personInformacija == null ? null : new PersonInformationDto
                     {
                         id = datum.personInformacija.Id,
                         Name = datum.personInformacija.Name,
@@ -72,6 +72,9 @@ namespace orthodox.Controllers
             }
 
             var dataDto = await _SDbContext.Data
+                .Include(x => x.klientaInformacija)
+                .Include(x => x.personInformacija)
+                .Include(x => x.pakalpojumi)
                 .FirstOrDefaultAsync(einfo => einfo.Id == id);
 
             if (dataDto == null)
@@ -82,19 +85,20 @@ namespace orthodox.Controllers
             {
                 id = dataDto.Id,
                 PaymentDate = dataDto.PaymentDate,
-                klientaInformacijaDto = new KlientaInformacijaDto
+                klientaInformacijaDto = dataDto.klientaInformacija == null ? null : new KlientaInformacijaDto
                 {
                     vards = dataDto.klientaInformacija.Vards,
                     uzvards = dataDto.klientaInformacija.Uzvards,
                     telNr = dataDto.klientaInformacija.telNr,
                     vardsSvetaine = dataDto.klientaInformacija.VardsSvetaine
                 },
-                pakalpojumiDto = new PakalpojumiDto
+                pakalpojumiDto = dataDto.pakalpojumi == null ? null : new PakalpojumiDto
                 {
-
+                    id = dataDto.pakalpojumi.Id,
+                    DonationType = dataDto.pakalpojumi.DonationType
                 },
 
-                personInformationDto = new PersonInformationDto
+                personInformationDto = dataDto.personInformacija == null ? null : new PersonInformationDto
                 {
                     id = dataDto.personInformacija.Id,
                     Name = dataDto.personInformacija.Name,
@@ -114,6 +118,11 @@ namespace orthodox.Controllers
 
         public async Task<ActionResult<DataDto>> CreateData(DataDto dataCreateDTO)
         {
+            var data = new Datum();
+            await CopyDataDto(dataCreateDTO, data);
+            _SDbContext.Data.Add(data);
+            await _SDbContext.SaveChangesAsync();
+            dataCreateDTO.id = data.Id;
             return CreatedAtAction(nameof(CreateData), dataCreateDTO);
         }
 
@@ -127,7 +136,9 @@ namespace orthodox.Controllers
                 return BadRequest();
             }
 
-            var data = await _SDbContext.Data.FirstOrDefaultAsync
+            var data = await _SDbContext.Data.Include(x => x.klientaInformacija)
+                .Include(x => x.personInformacija)
+                .Include(x => x.pakalpojumi).FirstOrDefaultAsync
                                                 ((datums) => datums.Id == id);
 
             if (data == null) 
@@ -135,6 +146,7 @@ namespace orthodox.Controllers
                 return NotFound();
             }
 
+            await CopyDataDto(dataUpdateDTO, data);
             _SDbContext.Entry(data).State = EntityState.Modified;
 
             try
@@ -173,6 +185,21 @@ namespace orthodox.Controllers
             await _SDbContext.SaveChangesAsync();
 
             return NoContent();
+        }
+
+        /// <summary>
+        /// Copies the date and the links whose ids the nested DTOs carry; a missing DTO, or an id
+        /// that no row has, leaves that link empty.
+        /// </summary>
+        private async Task CopyDataDto(DataDto dataDto, Datum datum)
+        {
+            datum.PaymentDate = dataDto.PaymentDate;
+            datum.klientaInformacija = dataDto.klientaInformacijaDto == null ? null
+                : await _SDbContext.KlientaInformacija.FindAsync(dataDto.klientaInformacijaDto.id);
+            datum.pakalpojumi = dataDto.pakalpojumiDto == null ? null
+                : await _SDbContext.Pakalpojumi.FindAsync(dataDto.pakalpojumiDto.id);
+            datum.personInformacija = dataDto.personInformationDto == null ? null
+                : await _SDbContext.PersonInformation.FindAsync(dataDto.personInformationDto.id);
         }
 
         private async Task<bool> DataExists(int id)

@@ -69,6 +69,16 @@ namespace orthodox.Controllers
 
         public async Task<ActionResult<KlientaInformacijaDto>> CreateKInfo( KlientaInformacijaDto klientaInformacijaDto)
         { 
+            var kinfo = new KlientaInformacija
+            {
+                Vards = klientaInformacijaDto.vards,
+                Uzvards = klientaInformacijaDto.uzvards,
+                telNr = klientaInformacijaDto.telNr,
+                VardsSvetaine = klientaInformacijaDto.vardsSvetaine
+            };
+            _SDbContext.KlientaInformacija.Add(kinfo);
+            await _SDbContext.SaveChangesAsync();
+            klientaInformacijaDto.id = kinfo.Id;
             return CreatedAtAction(nameof(CreateKInfo), klientaInformacijaDto);
         }
 

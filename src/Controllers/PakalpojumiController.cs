@@ -5,6 +5,7 @@ using Microsoft.EntityFrameworkCore;
 using orthodox.Dto;
 using orthodox.MaDbContext;
 using orthodox.Mapping;
+using orthodox.Model;
 
 using System.Xml.Serialization;
 
@@ -62,6 +63,10 @@ namespace orthodox.Controllers
 
         public async Task<ActionResult<PakalpojumiDto>> CreatePakalpojumi(PakalpojumiDto pakalpojumiDto )
         {
+            var pakalpojumi = new Pakalpojumi { DonationType = pakalpojumiDto.DonationType };
+            _SDbContext.Pakalpojumi.Add(pakalpojumi);
+            await _SDbContext.SaveChangesAsync();
+            pakalpojumiDto.id = pakalpojumi.Id;
             return CreatedAtAction(nameof(CreatePakalpojumi), pakalpojumiDto);
         }
 

@@ -5,6 +5,7 @@ using Microsoft.EntityFrameworkCore;
 using orthodox.Dto;
 using orthodox.MaDbContext;
 using orthodox.Mapping;
+using orthodox.Model;
 
 using System.Xml.Serialization;
 
@@ -68,6 +69,19 @@ namespace orthodox.Controllers
 
         public async Task<ActionResult<PersonInformationDto>> CreatePInfo(PersonInformationDto PInfoCreateDTO)
         {
+            var pinfo = new PersonInformation
+            {
+                Name = PInfoCreateDTO.Name,
+                Phone = PInfoCreateDTO.Phone,
+                Email = PInfoCreateDTO.Email,
+                pastavigaDzivesvietaVirkne = PInfoCreateDTO.pastavigaDzivesvietaVirkne,
+                PersonasKods = PInfoCreateDTO.PersonasKods,
+                deklaretaDzīvesVieta = PInfoCreateDTO.deklaretaDzīvesVieta,
+                KlientaPars_un_Datums = PInfoCreateDTO.KlientaParakstsUnDatums
+            };
+            _SDbContext.PersonInformation.Add(pinfo);
+            await _SDbContext.SaveChangesAsync();
+            PInfoCreateDTO.id = pinfo.Id;
             return CreatedAtAction(nameof(CreatePInfo), PInfoCreateDTO);
         }
 
