@@ -105,14 +105,15 @@ public partial class OrthodoxContext : DbContext
         });
 
         // HasData rows are matched by their explicit Id, so every seeded row needs one. Changing a
-        // value here produces an update in the next migration.
+        // value here produces an update in the next migration. Passwords are stored as
+        // PasswordHasher<User> hashes, never as plain text.
         modelBuilder.Entity<User>().HasData(
-            new User { Id = 1, Login = "admin1", Password = "password1"},
-            new User { Id = 2, Login = "admin2", Password = "password2"},
-            new User { Id = 3, Login = "admin3", Password = "password3" },
-            new User { Id = 4, Login = "admin4", Password = "password4" },
-            new User { Id = 5, Login = "admin5", Password = "password5" },
-            new User { Id = 6, Login = "admin6", Password = "password6" }
+            new User { Id = 1, Login = "admin1", Password = "AQAAAAIAAYagAAAAEJH2t74asslC4mGPhuqZb7Kct9Y+pSMaaGkgLYFPi0vF9bSRnZ5tTD5t40fdm2+Itg=="},
+            new User { Id = 2, Login = "admin2", Password = "AQAAAAIAAYagAAAAEMM4ZfdgXrGpuhueKKvnkD0mxVzG2CYMsilaOuAcDgmiRl2mdwuhDj942jSXL2lQRg=="},
+            new User { Id = 3, Login = "admin3", Password = "AQAAAAIAAYagAAAAEI87IAyLJdGaJ0VsCyOgtALkRkptfEZ8j/LvZFE3Hrcly5TwKQBGwySxUeb2TxNhbg==" },
+            new User { Id = 4, Login = "admin4", Password = "AQAAAAIAAYagAAAAEKRNyf9C+HAvQKhtbX9Xtfod2TEk03cGNeeiXv0AL2pNBQVz6CLoyKP5uxK7hyuRpQ==" },
+            new User { Id = 5, Login = "admin5", Password = "AQAAAAIAAYagAAAAEPJmk94qSv+LQjesr2tuShGXW5Y0o5jVwYS1Wp88WPMkItAiUcvFtkkvGIgTJpwAAg==" },
+            new User { Id = 6, Login = "admin6", Password = "AQAAAAIAAYagAAAAEMgaKMSJcnpqRadJEKbckQeqMBkaqWbBhqNZabcAdHWS1h//K8W4SNqgGmW6dOskIA==" }
             );
         // Payment entries refer to these Ids through ID_DT, so renumbering them breaks existing
         // references.
@@ -128,23 +129,25 @@ public partial class OrthodoxContext : DbContext
             new Pakalpojumi { Id = 9, DonationType = "Draudims", Username = "0"}
             );
 
+        // A fixed date, so that the seeded rows stay the same from one migration to the next.
+        var seedDate = new DateTime(2023, 4, 18);
         modelBuilder.Entity<Datum>().HasData(
-            new Datum { Id = 1, PaymentDate = DateTime.Now, PaymentType = "WEB"},
-            new Datum { Id = 2, PaymentDate = DateTime.Now, PaymentType = "WEB"},
-            new Datum { Id = 3, PaymentDate = DateTime.Now, PaymentType = "WEB"},
-            new Datum { Id = 4, PaymentDate = DateTime.Now, PaymentType = "WEB"},
-            new Datum { Id = 5, PaymentDate = DateTime.Now, PaymentType = "WEB"},
-            new Datum { Id = 6, PaymentDate = DateTime.Now, PaymentType = "WEB"},
-            new Datum { Id = 7, PaymentDate = DateTime.Now, PaymentType = "WEB"},
-            new Datum { Id = 8, PaymentDate = DateTime.Now, PaymentType = "WEB"},
-            new Datum { Id = 9, PaymentDate = DateTime.Now, PaymentType = "WEB"},
-            new Datum { Id = 10, PaymentDate = DateTime.Now, PaymentType = "WEB"},
-            new Datum { Id = 11, PaymentDate = DateTime.Now, PaymentType = "WEB"},
-            new Datum { Id = 12, PaymentDate = DateTime.Now, PaymentType = "WEB" },
-            new Datum { Id = 13, PaymentDate = DateTime.Now, PaymentType = "WEB" },
-            new Datum { Id = 14, PaymentDate = DateTime.Now, PaymentType = "WEB" },
-            new Datum { Id = 15, PaymentDate = DateTime.Now, PaymentType = "WEB" },
-            new Datum { Id = 16, PaymentDate = DateTime.Now, PaymentType = "WEB" }
+            new Datum { Id = 1, PaymentDate = seedDate, PaymentType = "WEB"},
+            new Datum { Id = 2, PaymentDate = seedDate, PaymentType = "WEB"},
+            new Datum { Id = 3, PaymentDate = seedDate, PaymentType = "WEB"},
+            new Datum { Id = 4, PaymentDate = seedDate, PaymentType = "WEB"},
+            new Datum { Id = 5, PaymentDate = seedDate, PaymentType = "WEB"},
+            new Datum { Id = 6, PaymentDate = seedDate, PaymentType = "WEB"},
+            new Datum { Id = 7, PaymentDate = seedDate, PaymentType = "WEB"},
+            new Datum { Id = 8, PaymentDate = seedDate, PaymentType = "WEB"},
+            new Datum { Id = 9, PaymentDate = seedDate, PaymentType = "WEB"},
+            new Datum { Id = 10, PaymentDate = seedDate, PaymentType = "WEB"},
+            new Datum { Id = 11, PaymentDate = seedDate, PaymentType = "WEB"},
+            new Datum { Id = 12, PaymentDate = seedDate, PaymentType = "WEB" },
+            new Datum { Id = 13, PaymentDate = seedDate, PaymentType = "WEB" },
+            new Datum { Id = 14, PaymentDate = seedDate, PaymentType = "WEB" },
+            new Datum { Id = 15, PaymentDate = seedDate, PaymentType = "WEB" },
+            new Datum { Id = 16, PaymentDate = seedDate, PaymentType = "WEB" }
             );
         // Lets another part of this partial class add model configuration after the mappings
         // above.

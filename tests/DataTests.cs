@@ -23,6 +23,7 @@ public class DataTests(OrthodoxFactory factory) : EndpointTests(factory)
         var entry = new DataDto
         {
             PaymentDate = new DateTime(2026, 12, 24),
+            PaymentType = "WEB",
             klientaInformacijaDto = new KlientaInformacijaDto { id = client.id },
             pakalpojumiDto = new PakalpojumiDto { id = service.id },
             personInformationDto = person
@@ -37,12 +38,14 @@ public class DataTests(OrthodoxFactory factory) : EndpointTests(factory)
         Assert.Equal("Anna Ozola", found.personInformationDto!.Name);
         Assert.Equal("Jānis", found.klientaInformacijaDto!.vards);
 
-        entry.id = created.id;
-        entry.PaymentDate = new DateTime(2027, 1, 7);
-        Assert.Equal(HttpStatusCode.NoContent, (await _client.PutAsJsonAsync(url, entry)).StatusCode);
+        found.PaymentDate = new DateTime(2027, 1, 7);
+        found.PaymentType = "Kase";
+        Assert.Equal(HttpStatusCode.NoContent, (await _client.PutAsJsonAsync(url, found)).StatusCode);
         var changed = await _client.GetFromJsonAsync<DataDto>(url);
         Assert.Equal(new DateTime(2027, 1, 7), changed!.PaymentDate);
+        Assert.Equal("Kase", changed.PaymentType);
         Assert.Equal(service.id, changed.pakalpojumiDto!.id);
+        Assert.Equal(client.id, changed.klientaInformacijaDto!.id);
 
         Assert.Equal(HttpStatusCode.NoContent, (await _client.DeleteAsync(url)).StatusCode);
         Assert.Equal(HttpStatusCode.NotFound, (await _client.GetAsync(url)).StatusCode);

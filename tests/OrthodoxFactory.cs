@@ -29,8 +29,11 @@ public abstract class EndpointTests : IClassFixture<OrthodoxFactory>
 {
     protected readonly HttpClient _client;
 
+    protected readonly OrthodoxFactory _factory;
+
     protected EndpointTests(OrthodoxFactory factory)
     {
+        _factory = factory;
         _client = factory.CreateClient();
     }
 }

@@ -1,6 +1,11 @@
 using System.Net;
 using System.Net.Http.Json;
+using Microsoft.AspNetCore.Identity;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.DependencyInjection;
 using orthodox.Dto;
+using orthodox.MaDbContext;
+using orthodox.Model;
 
 namespace orthodox.Tests;
 
@@ -14,6 +19,17 @@ public class PakalpojumiTests(OrthodoxFactory factory) : EndpointTests(factory)
         Assert.Equal(9, services!.Count);
         Assert.Equal("Alivas nauda", services[0].DonationType);
         Assert.Equal("Draudims", services[8].DonationType);
+    }
+
+    [Fact]
+    public async Task SeedsTheAdminAccountsWithHashedPasswords()
+    {
+        using var scope = _factory.Services.CreateScope();
+        var users = await scope.ServiceProvider.GetRequiredService<OrthodoxContext>().users.ToListAsync();
+
+        Assert.Equal(6, users.Count);
+        Assert.All(users, user => Assert.Equal(PasswordVerificationResult.Success,
+            new PasswordHasher<User>().VerifyHashedPassword(user, user.Password!, $"password{user.Id}")));
     }
 
     [Fact]

@@ -16,11 +16,12 @@ public class PersonInformationsTests(OrthodoxFactory factory) : EndpointTests(fa
         Assert.Contains((await _client.GetFromJsonAsync<List<PersonInformationDto>>("/api/PersonInformations"))!, p => p.Name == "Anna Ozola");
         Assert.Equal("010101-12345", (await _client.GetFromJsonAsync<PersonInformationDto>(url))!.PersonasKods);
 
-        var changed = new PersonInformationDto { id = created.id, Name = "Anna Kalniņa", Phone = "29999999", Email = "anna@example.lv", deklaretaDzīvesVieta = "Rīga" };
+        var changed = new PersonInformationDto { id = created.id, Name = "Anna Kalniņa", Phone = "21111111", Email = "anna@example.lv", deklaretaDzīvesVieta = "Rīga" };
         Assert.Equal(HttpStatusCode.NoContent, (await _client.PutAsJsonAsync(url, changed)).StatusCode);
         var found = await _client.GetFromJsonAsync<PersonInformationDto>(url);
         Assert.Equal("Anna Kalniņa", found!.Name);
         Assert.Equal("Rīga", found.deklaretaDzīvesVieta);
+        Assert.Equal("21111111", found.Phone);
 
         Assert.Equal(HttpStatusCode.NoContent, (await _client.DeleteAsync(url)).StatusCode);
         Assert.Equal(HttpStatusCode.NotFound, (await _client.GetAsync(url)).StatusCode);

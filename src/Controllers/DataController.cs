@@ -34,6 +34,7 @@ namespace orthodox.Controllers
             {
                 id = datum.Id,
                 PaymentDate = datum.PaymentDate,
+                PaymentType = datum.PaymentType,
                 klientaInformacijaDto = datum.klientaInformacija == null ? null : new KlientaInformacijaDto
                     {
                         id = datum.klientaInformacija.Id,
@@ -52,6 +53,8 @@ namespace orthodox.Controllers
                     {
                         id = datum.personInformacija.Id,
                         Name = datum.personInformacija.Name,
+                        Phone = datum.personInformacija.Phone,
+                        Email = datum.personInformacija.Email,
                         pastavigaDzivesvietaVirkne = datum.personInformacija.pastavigaDzivesvietaVirkne,
                         PersonasKods = datum.personInformacija.PersonasKods,
                         deklaretaDzīvesVieta = datum.personInformacija.deklaretaDzīvesVieta,
@@ -85,8 +88,10 @@ namespace orthodox.Controllers
             {
                 id = dataDto.Id,
                 PaymentDate = dataDto.PaymentDate,
+                PaymentType = dataDto.PaymentType,
                 klientaInformacijaDto = dataDto.klientaInformacija == null ? null : new KlientaInformacijaDto
                 {
+                    id = dataDto.klientaInformacija.Id,
                     vards = dataDto.klientaInformacija.Vards,
                     uzvards = dataDto.klientaInformacija.Uzvards,
                     telNr = dataDto.klientaInformacija.telNr,
@@ -102,6 +107,8 @@ namespace orthodox.Controllers
                 {
                     id = dataDto.personInformacija.Id,
                     Name = dataDto.personInformacija.Name,
+                    Phone = dataDto.personInformacija.Phone,
+                    Email = dataDto.personInformacija.Email,
                     pastavigaDzivesvietaVirkne = dataDto.personInformacija.pastavigaDzivesvietaVirkne,
                     PersonasKods = dataDto.personInformacija.PersonasKods,
                     deklaretaDzīvesVieta = dataDto.personInformacija.deklaretaDzīvesVieta,
@@ -164,7 +171,7 @@ namespace orthodox.Controllers
 
                 else
                 {
-                    return NoContent();
+                    throw;
                 }
             }
 
@@ -188,12 +195,13 @@ namespace orthodox.Controllers
         }
 
         /// <summary>
-        /// Copies the date and the links whose ids the nested DTOs carry; a missing DTO, or an id
-        /// that no row has, leaves that link empty.
+        /// Copies the date, the payment type and the links whose ids the nested DTOs carry; a
+        /// missing DTO, or an id that no row has, leaves that link empty.
         /// </summary>
         private async Task CopyDataDto(DataDto dataDto, Datum datum)
         {
             datum.PaymentDate = dataDto.PaymentDate;
+            datum.PaymentType = dataDto.PaymentType;
             datum.klientaInformacija = dataDto.klientaInformacijaDto == null ? null
                 : await _SDbContext.KlientaInformacija.FindAsync(dataDto.klientaInformacijaDto.id);
             datum.pakalpojumi = dataDto.pakalpojumiDto == null ? null

@@ -28,6 +28,7 @@ namespace orthodox.Controllers
         {
             var einfoDto = await _SDbContext.KlientaInformacija.Select(einfo => new KlientaInformacijaDto
             {
+                id = einfo.Id,
                 vards = einfo.Vards,
                 uzvards = einfo.Uzvards,
                 telNr = einfo.telNr,
@@ -55,6 +56,7 @@ namespace orthodox.Controllers
             }
             var einfoDto = new KlientaInformacijaDto
             {
+                id = KInfo.Id,
                 vards = KInfo.Vards, 
                 uzvards = KInfo.Uzvards,
                 telNr = KInfo.telNr,
@@ -121,7 +123,7 @@ namespace orthodox.Controllers
 
                 else
                 {
-                    return NoContent();
+                    throw;
                 }
             }
 

@@ -29,7 +29,7 @@ namespace orthodox.Controllers
         {
             var pakDTO = await _SDbContext.Pakalpojumi.Select(pak => new PakalpojumiDto
             {
-
+                id = pak.Id,
                 DonationType= pak.DonationType,
 
             })
@@ -54,6 +54,7 @@ namespace orthodox.Controllers
             }
             var pakDto = new PakalpojumiDto
             {
+                id = pakalpojumi.Id,
                 DonationType = pakalpojumi.DonationType
             };
             return pakDto;
@@ -105,7 +106,7 @@ namespace orthodox.Controllers
 
                 else
                 {
-                    return NoContent();
+                    throw;
                 }
             }
 

@@ -28,7 +28,10 @@ namespace orthodox.Controllers
         {
             var pInfoDTO = await _SDbContext.PersonInformation.Select(pInfo => new PersonInformationDto
             {
+                id = pInfo.Id,
                 Name = pInfo.Name,
+                Phone = pInfo.Phone,
+                Email = pInfo.Email,
                 pastavigaDzivesvietaVirkne = pInfo.pastavigaDzivesvietaVirkne,
                 PersonasKods = pInfo.PersonasKods,
                 deklaretaDzīvesVieta= pInfo.deklaretaDzīvesVieta,
@@ -56,7 +59,10 @@ namespace orthodox.Controllers
             }
             var pInfoDto = new PersonInformationDto
             {
+                id = pInfo.Id,
                 Name = pInfo.Name,
+                Phone = pInfo.Phone,
+                Email = pInfo.Email,
                 pastavigaDzivesvietaVirkne = pInfo.pastavigaDzivesvietaVirkne,
                 PersonasKods = pInfo.PersonasKods,
                 deklaretaDzīvesVieta = pInfo.deklaretaDzīvesVieta,
@@ -103,6 +109,8 @@ namespace orthodox.Controllers
             }
 
             pinfo.Name = PInfoExistsDTO.Name;
+            pinfo.Phone = PInfoExistsDTO.Phone;
+            pinfo.Email = PInfoExistsDTO.Email;
             pinfo.pastavigaDzivesvietaVirkne = PInfoExistsDTO.pastavigaDzivesvietaVirkne;
             pinfo.PersonasKods = PInfoExistsDTO.PersonasKods;
             pinfo.deklaretaDzīvesVieta = PInfoExistsDTO.deklaretaDzīvesVieta;
@@ -125,7 +133,7 @@ namespace orthodox.Controllers
 
                 else
                 {
-                    return NoContent();
+                    throw;
                 }
             }
 
