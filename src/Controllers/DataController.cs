@@ -74,45 +74,45 @@ namespace orthodox.Controllers
                 return NotFound();
             }
 
-            var dataDto = await _SDbContext.Data
+            var datum = await _SDbContext.Data
                 .Include(x => x.klientaInformacija)
                 .Include(x => x.personInformacija)
                 .Include(x => x.pakalpojumi)
                 .FirstOrDefaultAsync(einfo => einfo.Id == id);
 
-            if (dataDto == null)
+            if (datum == null)
             {
                 return NotFound();
             }
             var datumDTO = new DataDto
             {
-                id = dataDto.Id,
-                PaymentDate = dataDto.PaymentDate,
-                PaymentType = dataDto.PaymentType,
-                klientaInformacijaDto = dataDto.klientaInformacija == null ? null : new KlientaInformacijaDto
+                id = datum.Id,
+                PaymentDate = datum.PaymentDate,
+                PaymentType = datum.PaymentType,
+                klientaInformacijaDto = datum.klientaInformacija == null ? null : new KlientaInformacijaDto
                 {
-                    id = dataDto.klientaInformacija.Id,
-                    vards = dataDto.klientaInformacija.Vards,
-                    uzvards = dataDto.klientaInformacija.Uzvards,
-                    telNr = dataDto.klientaInformacija.telNr,
-                    vardsSvetaine = dataDto.klientaInformacija.VardsSvetaine
+                    id = datum.klientaInformacija.Id,
+                    vards = datum.klientaInformacija.Vards,
+                    uzvards = datum.klientaInformacija.Uzvards,
+                    telNr = datum.klientaInformacija.telNr,
+                    vardsSvetaine = datum.klientaInformacija.VardsSvetaine
                 },
-                pakalpojumiDto = dataDto.pakalpojumi == null ? null : new PakalpojumiDto
+                pakalpojumiDto = datum.pakalpojumi == null ? null : new PakalpojumiDto
                 {
-                    id = dataDto.pakalpojumi.Id,
-                    DonationType = dataDto.pakalpojumi.DonationType
+                    id = datum.pakalpojumi.Id,
+                    DonationType = datum.pakalpojumi.DonationType
                 },
 
-                personInformationDto = dataDto.personInformacija == null ? null : new PersonInformationDto
+                personInformationDto = datum.personInformacija == null ? null : new PersonInformationDto
                 {
-                    id = dataDto.personInformacija.Id,
-                    Name = dataDto.personInformacija.Name,
-                    Phone = dataDto.personInformacija.Phone,
-                    Email = dataDto.personInformacija.Email,
-                    pastavigaDzivesvietaVirkne = dataDto.personInformacija.pastavigaDzivesvietaVirkne,
-                    PersonasKods = dataDto.personInformacija.PersonasKods,
-                    deklaretaDzīvesVieta = dataDto.personInformacija.deklaretaDzīvesVieta,
-                    KlientaParakstsUnDatums = dataDto.personInformacija.KlientaPars_un_Datums
+                    id = datum.personInformacija.Id,
+                    Name = datum.personInformacija.Name,
+                    Phone = datum.personInformacija.Phone,
+                    Email = datum.personInformacija.Email,
+                    pastavigaDzivesvietaVirkne = datum.personInformacija.pastavigaDzivesvietaVirkne,
+                    PersonasKods = datum.personInformacija.PersonasKods,
+                    deklaretaDzīvesVieta = datum.personInformacija.deklaretaDzīvesVieta,
+                    KlientaParakstsUnDatums = datum.personInformacija.KlientaPars_un_Datums
                 }
 
             };
@@ -135,7 +135,7 @@ namespace orthodox.Controllers
 
 
         [HttpPut("{id}")]
-        public async Task<IActionResult> PutHome(int id, [FromBody] DataDto dataUpdateDTO)
+        public async Task<IActionResult> PutData(int id, [FromBody] DataDto dataUpdateDTO)
         {
 
             if (id != dataUpdateDTO.id)
