@@ -42,7 +42,7 @@ namespace orthodox.Controllers
 
         [HttpGet("{id}")]
 
-        public async Task<ActionResult<KlientaInformacijaDto>> KInfos(int id)
+        public async Task<ActionResult<KlientaInformacijaDto>> GetKInfoId(int id)
         {
             if (_SDbContext is null)
             {
